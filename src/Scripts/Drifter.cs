@@ -1,0 +1,51 @@
+using System;
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Environment;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using System.Collections.ObjectModel;
+namespace SelreFen
+{
+	public class Drifter : Sprite
+	{
+		public Drifter()
+		{
+			tx = 3;
+			ty = 13;
+			timesOut = false;
+			x = Sprite.r.Next (400);
+			y = Sprite.r.Next (300);
+		}
+		
+		public override int update(Buttons b, int scroll, Sprite player, TiledMax.Map map, Collection<Sprite> particle, Collection<Sprite> playerfire, Collection<Sprite> fire, Collection<Sprite> enemy)
+		{
+			float heading = (float) Math.Atan2(player.x-x, player.y-y);
+			
+			cxv = (float) (Math.Sin (heading)*1.5 );
+			cyv = (float) (Math.Cos (heading)*1.5 );
+
+			foreach ( Sprite bu in GameCore.playerBullets )
+			{
+				if ( pointInSprite(bu.x,bu.y) )
+				{
+					particle.Add( Sprite.explosion(x, y) );
+					AppMain.soundExplode(); AppMain.thunder += 5;
+					
+					bu.isAlive = false;
+					
+					if (bu is Mine)
+					{
+						for (int n= 0; n < 10; n++)
+						{
+							playerfire.Add( Sprite.playerBullet( x,y, (float)(Sprite.r.NextDouble()-Sprite.r.NextDouble())*4, (float)(Sprite.r.NextDouble()-Sprite.r.NextDouble())*4));
+						}
+					}
+					return 1;
+				}
+			}
+			
+			return base.update(b, scroll, player, map, particle, playerfire, fire, enemy);
+		}
+	}
+}
