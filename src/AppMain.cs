@@ -208,6 +208,14 @@ namespace SelreFen {
             scene.AddChild(farm2);
             farm2.Shader = shader;
         }
+
+        public static void drawFullFrameSprite(Scene scene, TextureInfo tex)
+        {
+        	SpriteUV sprite = new SpriteUV();
+        	sprite.TextureInfo = tex;
+            sprite.Quad = new TRS(new Bounds2(new Vector2(0.0f, 0.0f), new Vector2(offscreenWidth, offscreenHeight)));
+            scene.AddChild(sprite);
+        }
 		
 		private void loadLevel(int level) {
 			

@@ -5,6 +5,7 @@ using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.UI;
 using TiledMax;
+using Math = System.Math;
 
 namespace SelreFen {
    public class Wobbler : Sprite {
