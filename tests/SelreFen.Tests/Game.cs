@@ -92,7 +92,7 @@ namespace SelreFen.Tests
 		public static void clearMap(GameCore core)
 		{
 			var map = core.mapLevel;
-			while (core.mapLevel == map && AppMain.mode == AppMain.MODE_GAME) {
+			for (int i = 0; i < 1000 && core.mapLevel == map && AppMain.mode == AppMain.MODE_GAME; i++) {
 				GameCore.enemies.Clear();
 				core.update(new Buttons());
 			}
