@@ -4,8 +4,8 @@ namespace SelreFen
 {
 	public class TextDisplay
 	{
-		public const int charWidth = 8;
-		public const int charHeight = 12;
+		const int charWidth = 8;
+		const int charHeight = 12;
 		
 		int height;
 		

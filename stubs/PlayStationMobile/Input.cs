@@ -27,6 +27,14 @@ namespace Sce.PlayStation.Core.Input
 			Left = new GamePadButton(), Right = new GamePadButton(), Square = new GamePadButton(), Circle = new GamePadButton(),
 			Triangle = new GamePadButton(), Cross = new GamePadButton(), L = new GamePadButton(), R = new GamePadButton();
 		public Vector2 AnalogLeft;
+		readonly Dictionary<string, GamePadButton> buttons;
+
+		public GamePad()
+		{
+			buttons = new Dictionary<string, GamePadButton> {
+				{ "select", Select }, { "up", Up }, { "down", Down }, { "left", Left }, { "right", Right }, { "square", Square },
+				{ "circle", Circle }, { "triangle", Triangle }, { "cross", Cross }, { "l", L }, { "r", R } };
+		}
 
 		// at the end of input the host closes the program
 		internal void read()
@@ -34,9 +42,6 @@ namespace Sce.PlayStation.Core.Input
 			string line = Console.ReadLine();
 			if (line == null) System.Environment.Exit(0);
 			var held = new HashSet<string>(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-			var buttons = new Dictionary<string, GamePadButton> {
-				{ "select", Select }, { "up", Up }, { "down", Down }, { "left", Left }, { "right", Right }, { "square", Square },
-				{ "circle", Circle }, { "triangle", Triangle }, { "cross", Cross }, { "l", L }, { "r", R } };
 			foreach (var button in buttons) {
 				bool down = held.Contains(button.Key);
 				button.Value.Press = down && !button.Value.Down;
