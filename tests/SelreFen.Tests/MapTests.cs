@@ -39,6 +39,24 @@ namespace SelreFen.Tests
 		}
 
 		[Fact]
+		public void eachWaveOfMap1DrawsItsEnemiesWithTheTilesThatPlaceThem()
+		{
+			pick(0);
+			clearMap(AppMain.gcore);
+			var map = AppMain.gcore.mapLevel;
+			Func<RawSpriteTile, float> at = s => s.Quad.T.X * 1000 + s.Quad.T.Y;
+			for (int layer = 3; layer < map.Layers.Count; layer++) {
+				GameCore.enemies.Clear();
+				frames(100);
+				var placed = new RawSpriteTileList(AppMain.texture_info);
+				var drawn = new RawSpriteTileList(AppMain.texture_info);
+				map.rawdraw(0, 0, layer, placed);
+				foreach (Sprite e in GameCore.enemies) e.render(0, drawn);
+				Assert.Equal(placed.Sprites.OrderBy(at), drawn.Sprites.OrderBy(at));
+			}
+		}
+
+		[Fact]
 		public void loaderRules()
 		{
 			var map = TiledMax.Map.Open("/Application/Resources/Maps/map-0.tmx");

@@ -39,6 +39,13 @@ namespace SelreFen.Tests
 			File.WriteAllLines(scores, new[] { "1", "2", "3", "4", "5", "6", "NOT MAGIC" });
 			new ScoreCore();
 			Assert.False(File.Exists(scores));
+
+			File.WriteAllLines(scores, new[] { "1", "2", "x", "4", "5", "6", "MAGIC" });
+			frame("cross");
+			AppMain.mode = AppMain.MODE_DEAD;
+			AppMain.score = new ScoreCore();
+			Assert.False(File.Exists(scores));
+			Assert.Equal(new[] { "100000", "10000", "1000", "100", "10", "1" }, table());
 		}
 
 		[Fact]

@@ -15,7 +15,7 @@ namespace SelreFen {
       private float f = 0;
 
       public BoosterSentinel() {
-         tx = 6;
+         tx = 7;
          ty = 13;
          timesOut = false;
          x = r.Next(400);

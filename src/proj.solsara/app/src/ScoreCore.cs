@@ -20,7 +20,7 @@ namespace SelreFen {
          if (File.Exists (scorepath)) {
             string[] lines = File.ReadAllLines (scorepath);
 
-            if(lines.Length!=7 || !lines[6].Equals("MAGIC")) {
+            if(lines.Length!=7 || !lines[6].Equals("MAGIC") || Array.Exists(lines[..6], l => !int.TryParse(l, out _))) {
                File.Delete(scorepath);
                return;
             }
