@@ -66,7 +66,7 @@ namespace SelreFen {
                      playerfire.Add(Sprite.playerBullet(x,y, (float)(r.NextDouble()-r.NextDouble())*4, (float)(r.NextDouble()-r.NextDouble())*4));
                   }
                }
-                     return 1;
+                     return UPDATE_DIED;
             }
          }
 

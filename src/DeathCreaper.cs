@@ -65,7 +65,7 @@ namespace SelreFen {
                     AppMain.soundExplode();
                     AppMain.thunder++;
 		      p.isAlive=false;
-                     return 1;
+                     return UPDATE_DIED;
             }
          }
          return base.update(bo,  scroll,  player,  map ,  particle,  playerfire,  fire,  enemy);

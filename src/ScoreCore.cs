@@ -67,7 +67,7 @@ namespace SelreFen {
         
         floaty+=0.2f;
         if (b.crossp) {
-          AppMain.mode = 1;
+          AppMain.mode = AppMain.MODE_MENU;
         }
         fire.update(b);
         return 0;

@@ -42,7 +42,7 @@ namespace SelreFen {
                     AppMain.soundExplode();
                   AppMain.thunder+=50;
                      p.isAlive=false;
-                     return 1;
+                     return UPDATE_DIED;
             }
          }
 

@@ -58,7 +58,7 @@ namespace SelreFen {
                      playerfire.Add(Sprite.playerBullet(x,y, (float)(r.NextDouble()-r.NextDouble())*4, (float)(r.NextDouble()-r.NextDouble())*4));
                   }
                }
-                     return 1;
+                     return UPDATE_DIED;
             }
          }
          return base.update(bo,  scroll,  player,  map ,  particle,  playerfire,  fire,  enemy);

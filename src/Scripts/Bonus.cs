@@ -29,7 +29,7 @@ namespace SelreFen
 		
 		public override int update(Buttons b, int scroll, Sprite player, TiledMax.Map map, Collection<Sprite> particle, Collection<Sprite> playerfire, Collection<Sprite> fire, Collection<Sprite> enemy)
 		{
-			if (pointInSprite(player.x, player.y)) return 1;
+			if (pointInSprite(player.x, player.y)) return UPDATE_DIED;
 			return base.update(b, scroll, player, map, particle, playerfire, fire, enemy);
 		}
 	}

@@ -64,7 +64,7 @@ namespace SelreFen
 							playerfire.Add( Sprite.playerBullet( x,y, (float)(Sprite.r.NextDouble()-Sprite.r.NextDouble())*4, (float)(Sprite.r.NextDouble()-Sprite.r.NextDouble())*4));
 						}
 					}
-					return 1;
+					return UPDATE_DIED;
 				}
 			}
 			

@@ -103,7 +103,7 @@ namespace SelreFen
 			{
 				if (b.crossp)
 				{
-					AppMain.mode = 3;
+					AppMain.mode = AppMain.MODE_DEAD;
 					player.lives = 3;
 					player.score = 0;
 					player.newPlayer();
@@ -127,7 +127,7 @@ namespace SelreFen
 			faoff++;
 			
 			int playerDied = player.update(b, faoff, player, mapLevel, getParticles, getPBullets, getBullets, getEnemies);
-			if (playerDied == 1)
+			if (playerDied == Sprite.UPDATE_DIED)
 			{
 				player.lives--;
 				
@@ -152,7 +152,7 @@ namespace SelreFen
 				
 				
 				
-				if (result == 1)
+				if (result == Sprite.UPDATE_DIED)
 				{
 					killFrom.Add (spr);
 					player.score += spr.points * player.combo;
@@ -197,7 +197,7 @@ namespace SelreFen
 			{
 				int result = spr.update(b, faoff, player, mapLevel, getParticles, getPBullets, getBullets, getEnemies);
 				
-				if (result == 1)
+				if (result == Sprite.UPDATE_DIED)
 				{
 					killFrom.Add (spr);
 				}
@@ -213,7 +213,7 @@ namespace SelreFen
 			{
 				int result = spr.update(b, faoff, player, mapLevel, getParticles, getPBullets, getBullets, getEnemies);
 				
-				if (result == 1)
+				if (result == Sprite.UPDATE_DIED)
 					killFrom.Add (spr);
 			}
 			
@@ -226,7 +226,7 @@ namespace SelreFen
 			{
 				int result = spr.update(b, faoff, player, mapLevel, getParticles, getPBullets, getBullets, getEnemies);
 				
-				if (result == 1)
+				if (result == Sprite.UPDATE_DIED)
 					killFrom.Add (spr);
 			}
 			
@@ -239,7 +239,7 @@ namespace SelreFen
 			{
 				int result = spr.update(b, faoff, player, mapLevel, getParticles, getPBullets, getBullets, getEnemies);
 				
-				if (result == 1)
+				if (result == Sprite.UPDATE_DIED)
 				{
 					killFrom.Add (spr);
 					AppMain.beepup.Play();
@@ -342,7 +342,7 @@ namespace SelreFen
 			{
 				countdown--;
 				if (countdown <= 0) {
-					player.inv = 60;
+					player.inv = Sprite.invnum;
 
 					if (mapLevel.Layers.Count == levelstart + sublevel)
 					{
@@ -356,7 +356,7 @@ namespace SelreFen
 							updateForeAft();
 							
 							countdown = countfrom;
-							player.inv = 60;
+							player.inv = Sprite.invnum;
 							
 							return  0;
 						} catch (Exception e)
@@ -364,7 +364,7 @@ namespace SelreFen
 							continueLevel = 0;
 							Console.WriteLine ("Finished last level aparently");
 							AppMain.score.gotScore(player.score);
-							AppMain.mode = 2;
+							AppMain.mode = AppMain.MODE_WIN;
 							return 1;
 						}
 					} else
