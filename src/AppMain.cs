@@ -198,15 +198,14 @@ namespace SelreFen {
         /// draw to screen
         private static void drawFrame(Scene scene, TextureInfo tex, SpriteRenderer.ISpriteShader shader)
         {
-        	SpriteUV farm = new SpriteUV();
-        	farm.TextureInfo = tex;
-            SpriteUV farm2 = farm;
+        	SpriteUV sprite = new SpriteUV();
+        	sprite.TextureInfo = tex;
             
-            farm2.Quad = new TRS(new Bounds2(new Vector2(0.0f, 0.0f), new Vector2(width, -height)));
-            if(thunderOn) farm2.Position = new Vector2(r.Next(thunder/4), height + r.Next(thunder/4));
-            else farm2.Position = new Vector2(0.0f, height);
-            scene.AddChild(farm2);
-            farm2.Shader = shader;
+            sprite.Quad = new TRS(new Bounds2(new Vector2(0.0f, 0.0f), new Vector2(width, -height)));
+            if(thunderOn) sprite.Position = new Vector2(r.Next(thunder/4), height + r.Next(thunder/4));
+            else sprite.Position = new Vector2(0.0f, height);
+            scene.AddChild(sprite);
+            sprite.Shader = shader;
         }
 
         public static void drawFullFrameSprite(Scene scene, TextureInfo tex)

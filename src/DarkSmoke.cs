@@ -7,7 +7,7 @@ using TiledMax;
 namespace SelreFen {
    public class DarkSmoke : Sprite {
 
-      private float smttl = 25;
+      private int smttl = 25;
 
       public DarkSmoke(float x, float y) {
          tx = 0;
@@ -15,7 +15,7 @@ namespace SelreFen {
          frames = 6;
          this.x = x;
          this.y = y;
-         ttl = (int)smttl;
+         ttl = smttl;
          xv=xv+ (float)((r.NextDouble()-r.NextDouble())*3);
          yv=yv+ (float)((r.NextDouble()-r.NextDouble())*3);
          cxv = xv+ (float)((r.NextDouble()-r.NextDouble())*1);

@@ -27,8 +27,6 @@ namespace SelreFen {
          float heading;
          float xdist = player.x-x;
          float ydist = player.y-y;
-         float xdistneg = x-player.x;
-         float ydistneg = y-player.y;
 
          heading = (float)Math.Atan2(xdist,ydist);
        

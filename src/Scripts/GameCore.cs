@@ -41,7 +41,7 @@ namespace SelreFen
 			try {
 				mapLevel = TiledMax.Map.Open ("/Application/Resources/Maps/map-" + level + ".tmx");
 				updateForeAft ();
-			} catch (Exception e) {
+			} catch (Exception) {
 				
 			}
 		}
@@ -53,7 +53,7 @@ namespace SelreFen
 			try {
 				mapLevel = TiledMax.Map.Open ("/Application/Resources/Maps/map-7.tmx");
 				updateForeAft ();
-			} catch (Exception e) {
+			} catch (Exception) {
 				
 			}
 		}
@@ -76,7 +76,7 @@ namespace SelreFen
 			try {
 				mapLevel = TiledMax.Map.Open ("/Application/Resources/Maps/map-" + level + ".tmx");
 				updateForeAft ();
-			} catch (Exception e) {
+			} catch (Exception) {
 				
 			}
 
@@ -359,7 +359,7 @@ namespace SelreFen
 							player.inv = Sprite.invnum;
 							
 							return  0;
-						} catch (Exception e)
+						} catch (Exception)
 						{
 							continueLevel = 0;
 							Console.WriteLine ("Finished last level aparently");
@@ -519,7 +519,7 @@ namespace SelreFen
 					v = mapLevel.Layers[levelstart + sublevel].Name;
 					AppMain.text.drawCenter(v, fullW/2, fullH/3+20, Colors.White, scene);
 				}
-				catch (Exception e)
+				catch (Exception)
 				{
 					
 				}
@@ -568,7 +568,7 @@ namespace SelreFen
 			
 			for (int i=0;i<System.Math.Min(player.combo, 50);i++)
 			{
-				AppMain.drawSprite(8*i, h-16, (int)(i/11), 10, sl);
+				AppMain.drawSprite(8*i, h-16, i/11, 10, sl);
 			}
 			
 		}
