@@ -12,7 +12,7 @@ namespace SelreFen {
       
       private int tick = 0;
 
-      private float f = 0;
+      private float angle = 0;
 
       public BoosterSentinel() {
          tx = 7;
@@ -26,7 +26,7 @@ namespace SelreFen {
       public override int update (Buttons bo, int scroll,  Sprite player, Map map , Collection<Sprite> particle,
          Collection<Sprite> playerfire, Collection<Sprite> fire, Collection<Sprite> enemy) {
 
-         f+=0.2f;
+         angle+=0.2f;
          
          if(tick++==100) {
             float heading;
@@ -45,7 +45,7 @@ namespace SelreFen {
             AppMain.soundExplode();
          }
 
-         Sprite bullet = Sprite.bullet(x,y,(float)Math.Sin(f)*6, (float)Math.Cos(f)*6);
+         Sprite bullet = Sprite.bullet(x,y,(float)Math.Sin(angle)*6, (float)Math.Cos(angle)*6);
          bullet.ttl=12;
          fire.Add(bullet);
 

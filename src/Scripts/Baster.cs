@@ -25,15 +25,15 @@ namespace SelreFen
 		{
 			
 			float heading;
-			float a = (player.x-x);
-			float d = (player.y-y);
-			float e = (x-player.x);
-			float f = (y-player.y);
+			float xdist = (player.x-x);
+			float ydist = (player.y-y);
+			float xdistneg = (x-player.x);
+			float ydistneg = (y-player.y);
 
-			if (a*a+d*d > 10000)
-				heading = (float) Math.Atan2(a, d);
+			if (xdist*xdist+ydist*ydist > 10000)
+				heading = (float) Math.Atan2(xdist, ydist);
 			else
-				heading = (float) Math.Atan2(e, f);
+				heading = (float) Math.Atan2(xdistneg, ydistneg);
 			
 			cxv = (float) (Math.Sin (heading)*1.5 );
 			cyv = (float) (Math.Cos (heading)*1.5 );

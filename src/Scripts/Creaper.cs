@@ -24,15 +24,15 @@ namespace SelreFen
 		{
 			
 			float heading;
-			float a = (player.x-x);
-			float d = (player.y-y);
-			float e = (-player.x+x);
-			float f = (-player.y+y);
+			float xdist = (player.x-x);
+			float ydist = (player.y-y);
+			float xdistneg = (-player.x+x);
+			float ydistneg = (-player.y+y);
 			
-			if (a*a+d*d > 20000)
-				heading = (float) Math.Atan2(a, d);
+			if (xdist*xdist+ydist*ydist > 20000)
+				heading = (float) Math.Atan2(xdist, ydist);
 			else
-				heading = (float) Math.Atan2(e, f);
+				heading = (float) Math.Atan2(xdistneg, ydistneg);
 			
 			cxv = (float) (Math.Sin (heading)*0.5 );
 			cyv = (float) (Math.Cos (heading)*0.5 );
