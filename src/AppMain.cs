@@ -230,38 +230,38 @@ namespace SelreFen {
 		
 		public static void soundFire() {
 			switch(r.Next(6)) {
-				case 0: shoot1.Play(); break;
-				case 1: shoot2.Play(); break;
-				case 2: shoot3.Play(); break;
-				case 3: shoot4.Play(); break;
-				case 4: shoot5.Play(); break;
-				case 5: shoot6.Play(); break;
+				case 0: shoot1?.Play(); break;
+				case 1: shoot2?.Play(); break;
+				case 2: shoot3?.Play(); break;
+				case 3: shoot4?.Play(); break;
+				case 4: shoot5?.Play(); break;
+				case 5: shoot6?.Play(); break;
 			}	
 		}
 		
 		public static void soundExplode() {
 			switch(r.Next(8)) {
-				case 0: expl1.Play(); break;
-				case 1: expl2.Play(); break;
-				case 2: expl3.Play(); break;
-				case 3: expl4.Play(); break;
-				case 4: expl5.Play(); break;
-				case 5: expl6.Play(); break;
-				case 6: expl7.Play(); break;
-				case 7: expl8.Play(); break;
+				case 0: expl1?.Play(); break;
+				case 1: expl2?.Play(); break;
+				case 2: expl3?.Play(); break;
+				case 3: expl4?.Play(); break;
+				case 4: expl5?.Play(); break;
+				case 5: expl6?.Play(); break;
+				case 6: expl7?.Play(); break;
+				case 7: expl8?.Play(); break;
 			}	
 		}
 		
 		public static void soundSpawn() {
 			switch(r.Next(8)) {
-				case 0: if(pip1.Status != SoundStatus.Playing) pip1.Play(); break;
-				case 1: if(pip2.Status != SoundStatus.Playing) pip2.Play(); break;
-				case 2: if(pip3.Status != SoundStatus.Playing) pip3.Play(); break;
-				case 3: if(pip4.Status != SoundStatus.Playing) pip4.Play(); break;
-				case 4: if(pip5.Status != SoundStatus.Playing) pip5.Play(); break;
-				case 5: if(pip6.Status != SoundStatus.Playing) pip6.Play(); break;
-				case 6: if(pip7.Status != SoundStatus.Playing) pip7.Play(); break;
-				case 7: if(pip8.Status != SoundStatus.Playing) pip8.Play(); break;
+				case 0: if(pip1 != null && pip1.Status != SoundStatus.Playing) pip1.Play(); break;
+				case 1: if(pip2 != null && pip2.Status != SoundStatus.Playing) pip2.Play(); break;
+				case 2: if(pip3 != null && pip3.Status != SoundStatus.Playing) pip3.Play(); break;
+				case 3: if(pip4 != null && pip4.Status != SoundStatus.Playing) pip4.Play(); break;
+				case 4: if(pip5 != null && pip5.Status != SoundStatus.Playing) pip5.Play(); break;
+				case 5: if(pip6 != null && pip6.Status != SoundStatus.Playing) pip6.Play(); break;
+				case 6: if(pip7 != null && pip7.Status != SoundStatus.Playing) pip7.Play(); break;
+				case 7: if(pip8 != null && pip8.Status != SoundStatus.Playing) pip8.Play(); break;
 			}
 			
 		}

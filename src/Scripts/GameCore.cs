@@ -141,7 +141,7 @@ namespace SelreFen
 				getParticles.Add(Sprite.beam(player.x, player.y, 90));
 				getParticles.Add(Sprite.beam(player.x, player.y, 180));
 				getParticles.Add(Sprite.beam (player.x, player.y, 270));
-				AppMain.smoothdownup.Play();
+				AppMain.smoothdownup?.Play();
 			}
 			
 			killFrom.Clear();
@@ -242,7 +242,7 @@ namespace SelreFen
 				if (result == Sprite.UPDATE_DIED)
 				{
 					killFrom.Add (spr);
-					AppMain.beepup.Play();
+					AppMain.beepup?.Play();
 					if (spr is Bonus)
 					{
 						switch(((Bonus)spr).type)
